@@ -736,7 +736,6 @@ namespace BeautifulDemo
         private static bool collision_Xaxis, collision_Yaxis, collision_XYaxis;
         private static int c;
         private static bool obj_collision_Xaxis, obj_collision_Yaxis, obj_collision_XYaxis;
-        public static float BkgSprite1_Parallax_Y, BkgSprite2_Parallax_Y, Foreground_Parallax_Y, Foreground_Parallax_X;
         public static void DrawInt4(SpriteBatch SB, Int4 int4, Color color, float alpha)
         {
             DrawRec.X = int4.X;

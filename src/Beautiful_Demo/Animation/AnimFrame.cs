@@ -6,11 +6,11 @@ namespace BeautifulDemo
         public byte Y;
         public bool flipHori;
 		
-        public AnimFrame(byte x, byte y, bool Flip)
+        public AnimFrame(byte column, byte row, bool flipped)
         {
-            X = x;
-            Y = y;
-            flipHori = Flip;
+            X = column;
+            Y = row;
+            flipHori = flipped;
         }
     }
 }

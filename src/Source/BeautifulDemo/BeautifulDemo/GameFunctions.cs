@@ -374,7 +374,7 @@ namespace BeautifulDemo
             {
                 if (!(Pool.Hero.state == HeroState.Dead || Pool.Hero.state == HeroState.Hit))
                 {
-                    Pool.Hero.HP = Pool.Hero.HP - damage;
+                    Pool.Hero.HP = (byte)(Pool.Hero.HP - damage);
                     if (Pool.Hero.HP > 3)
                     {
                         Pool.Hero.HP = 0;

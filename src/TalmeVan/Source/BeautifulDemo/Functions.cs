@@ -1,4 +1,3 @@
-using MonoGame.Framework.Missing_Monogame_Stuff;
 using System;
 
 namespace BeautifulDemo

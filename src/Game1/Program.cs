@@ -1,0 +1,13 @@
+namespace BeautifulDemo
+{
+    public static class Program
+    {
+        public static void Main()
+        {
+            using (Game1 game = new Game1())
+            {
+                game.Run();
+            }
+        }
+    }
+}
