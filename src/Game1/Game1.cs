@@ -40,6 +40,7 @@ namespace BeautifulDemo
             else if (Data.bootTo == BootRoutine.LevelComplete) { ScreenManager.ExitAndLoad(ScreenManager.LevelComplete); }
             else if (Data.bootTo == BootRoutine.MissionBrief) { ScreenManager.ExitAndLoad(ScreenManager.MissionBrief); }
             else if (Data.bootTo == BootRoutine.MissionComplete) { ScreenManager.ExitAndLoad(ScreenManager.MissionComplete); }
+            else if (Data.bootTo == BootRoutine.Mode7City) { ScreenManager.ExitAndLoad(ScreenManager.Mode7City); }
             else { ScreenManager.ExitAndLoad(ScreenManager.CityBkgScroll); }
         }
 

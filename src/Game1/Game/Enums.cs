@@ -1,6 +1,6 @@
 namespace BeautifulDemo
 {
-    public enum BootRoutine { Title, DialogScreen, Editor, LevelComplete, MissionBrief, MissionComplete }
+    public enum BootRoutine { Title, DialogScreen, Editor, LevelComplete, MissionBrief, MissionComplete, Mode7City }
     public enum DisplayState { Opening, Opened, Closing, Closed }
     public enum ExitAction { ExitScreen, Load_Level, CloseLevel_HeroDied, CloseLevel_HeroWon }
     public enum EditorState { Playtest, EditObjs, EditCloth, EditSprites }

@@ -229,7 +229,7 @@ namespace BeautifulDemo
                     }
                 }
 
-                if (GameInput.input_direction == Direction.None || GameInput.input_direction == Direction.UpLeft || GameInput.input_direction == Direction.UpRight)
+                if (GameInput.input_direction == Direction.Up || GameInput.input_direction == Direction.UpLeft || GameInput.input_direction == Direction.UpRight)
                 {
                     ControlUI.alphas[0] = 2f;
                 }
