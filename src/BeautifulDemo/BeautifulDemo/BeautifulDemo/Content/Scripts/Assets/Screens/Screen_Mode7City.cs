@@ -590,6 +590,7 @@ namespace BeautifulDemo
                 currentLocation = location_jadaWorkship;
             }
 
+            displayState = DisplayState.Opening;
             Update();
 
             hero.X = currentLocation.X;
