@@ -1,4 +1,5 @@
 using System;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -28,8 +29,24 @@ namespace BeautifulDemo.Tests
         // One frame of Game1.Update with these keys held.
         public void Frame(params Keys[] keys)
         {
-            Input.Update(new KeyboardState(keys), new MouseState(), new GamePadState());
+            Frame(new MouseState(), keys);
+        }
+
+        public void Frame(MouseState mouse, params Keys[] keys)
+        {
+            Input.Update(new KeyboardState(keys), mouse, new GamePadState());
             ScreenManager.Update();
+        }
+
+        // The mouse at a point of the 320x180 game space, in window pixels.
+        public MouseState Mouse(int x, int y, bool left = false, bool right = false, int wheel = 0)
+        {
+            PresentationParameters window = Data.GDM.GraphicsDevice.PresentationParameters;
+            return new MouseState(
+                (int)Math.Ceiling(x * window.BackBufferWidth / (float)Data.GameWidth),
+                (int)Math.Ceiling(y * window.BackBufferHeight / (float)Data.GameHeight),
+                wheel, left ? ButtonState.Pressed : ButtonState.Released, ButtonState.Released,
+                right ? ButtonState.Pressed : ButtonState.Released, ButtonState.Released, ButtonState.Released);
         }
 
         public void Frames(int count, params Keys[] keys)

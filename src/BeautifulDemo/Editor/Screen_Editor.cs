@@ -543,6 +543,8 @@ namespace BeautifulDemo
             }
 
             Functions.Draw(editingTxt);
+            helpWindow.Draw();
+            Functions.Draw(helpText);
 
             if (creatingACurtain)
             {

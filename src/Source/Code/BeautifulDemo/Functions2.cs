@@ -541,7 +541,7 @@ namespace BeautifulDemo
 
         public static void CreateSpawnObjs(int X, int Y)
         {
-            Spawn_LevelObj_Stationary(X, Y, ObjID.Spawn_Obj);
+            Spawn_LevelObj_Stationary(X, Y, ObjID.Hero_Android);
             Pool.Hero.spawnX = X + 8;
             Pool.Hero.spawnY = Y - 32;
         }
