@@ -10,7 +10,6 @@ namespace BeautifulDemo
 
         public override void Open()
         {
-            displayState = DisplayState.Opened;
             flashAlpha = 0.6f;
         }
 
@@ -25,7 +24,6 @@ namespace BeautifulDemo
             flashAlpha -= 0.05f;
             if (flashAlpha <= 0)
             {
-                displayState = DisplayState.Closed;
                 ScreenManager.RemoveScreen(this);
             }
         }

@@ -17,7 +17,6 @@ namespace BeautifulDemo
 
         public override void Open()
         {
-            displayState = DisplayState.Opened;
             Functions.Soundfx_Play(Data.sfx_pauseOpen);
         }
 
