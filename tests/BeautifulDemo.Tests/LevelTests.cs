@@ -36,6 +36,26 @@ namespace BeautifulDemo.Tests
         }
     
         [Fact]
+        public void HoldingYShootsAgainAfterEachLaserWait()
+        {
+            OpenLevel0();
+            game.Frames(30);
+            bool[] wasActive = new bool[Pool.ProjectilesCount];
+            int shots = 0;
+            for (int i = 0; i < 3 * Pool.Hero.laserWait; i++)
+            {
+                game.Frame(Keys.Y);
+                for (int x = 0; x < Pool.ProjectilesCount; x++)
+                {
+                    bool active = Pool.Projectiles[x].active && Pool.Projectiles[x].ID == ProjectileID.Laser_Hero;
+                    if (active && !wasActive[x]) { shots++; }
+                    wasActive[x] = active;
+                }
+            }
+            Assert.True(shots >= 3, "shots " + shots);
+        }
+
+        [Fact]
         public void AnEnemyLaserLowersHpAndFlashesHitEffectOverTheRunningLevel()
         {
             OpenLevel0();

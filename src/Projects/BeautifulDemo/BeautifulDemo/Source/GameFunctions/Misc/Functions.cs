@@ -849,11 +849,9 @@ namespace BeautifulDemo
                 }
             }
 
-            // Y Button: Shoot Laser
-            if (GameInput.input_Ybutton)
+            // Y Button: Shoot Laser (wait before re-shooting)
+            if (GameInput.input_Ybutton && Pool.Hero.laserCounter >= Pool.Hero.laserWait)
             {
-                // Wait before re-shooting
-                if (Pool.Hero.laserCounter < Pool.Hero.laserWait) { return; }
                 Pool.Hero.laserCounter = 0;
 
                 // Do nothing when hurt
