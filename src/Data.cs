@@ -101,7 +101,7 @@ namespace BeautifulDemo
         public static float fadeSpeed = 0.05f;     //fade between music tracks
         public static SoundEffect music_TitleSrc;
         public static SoundEffectInstance music_Title;
-        // SfxA
+        // Sfx...
         public static SoundEffect sfx_hero_jumpSrc;
         public static SoundEffectInstance sfx_hero_jump;
         public static SoundEffect sfx_hero_grabSrc;

@@ -11,23 +11,23 @@ namespace BeautifulDemo
     public static partial class Functions
     {
         /// <summary>
-        /// Do not call this method. It is handled in the back end stages.
+        /// Does nothing: Game1.Draw draws the render target to the window.
         /// </summary>
-        /// <param name="rt2d">The rt2d.</param>
-        public static void Draw(RenderTarget2D rt2d)    //Do not need to call or use. Handled in the back end stages.
+        /// <param name="rt2d">The render target.</param>
+        public static void Draw(RenderTarget2D rt2d)
         {
         }
 
         /// <summary>
-        /// Do not call this method. It is handled for you when the update method is called.
+        /// Fades the title music; Game1.Update calls it every frame.
         /// </summary>
-        public static void Music_Update()       //Do not need to call or use. Handled in the back end stages.
+        public static void Music_Update()
         {
             Music_Fade(Data.music_Title);
         }
 
         /// <summary>
-        /// Music_s the fade.
+        /// Fades the music instance up to the music volume while it is current, else down until it stops.
         /// </summary>
         /// <param name="SFI">The sound effect instance.</param>
         public static void Music_Fade(SoundEffectInstance SFI)
@@ -84,9 +84,9 @@ namespace BeautifulDemo
         }
 
         /// <summary>
-        /// Sfxes the play.
+        /// Plays a sound effect instance at the sound effect volume, picking a new instance for explosions, bullets and enemy lasers.
         /// </summary>
-        /// <param name="Ins">The ins.</param>
+        /// <param name="Ins">The sound effect instance.</param>
         public static void Soundfx_Play(SoundEffectInstance Ins)
         {
             if (!Data.PlaySoundfx)
