@@ -173,8 +173,8 @@ namespace BeautifulDemo
         }
         public static void Camera_SetView()
         {
-            Camera2D.translateCenter.X = ((Texture2D)Data.RT2D).Width / 2;
-            Camera2D.translateCenter.Y = ((Texture2D)Data.RT2D).Height / 2;
+            Camera2D.translateCenter.X = Data.RT2D.Width / 2;
+            Camera2D.translateCenter.Y = Data.RT2D.Height / 2;
             Camera2D.translateCenter.Z = 0;
 
             Camera2D.translateBody.X = -Camera2D.currentPosition.X;
@@ -243,19 +243,19 @@ namespace BeautifulDemo
 
 
             // Zoom stuff
-            if (Camera2D.currentZoom != 1)
+            if (Camera2D.currentZoom != Camera2D.targetZoom)
             {
-                if (Camera2D.currentZoom > 1)
+                if (Camera2D.currentZoom > Camera2D.targetZoom)
                 {
                     Camera2D.currentZoom -= Camera2D.zoomSpeed;
                 }
-                if (Camera2D.currentZoom < 1)
+                if (Camera2D.currentZoom < Camera2D.targetZoom)
                 {
                     Camera2D.currentZoom += Camera2D.zoomSpeed;
                 }
-                if (Math.Abs(Camera2D.currentZoom - 1) < 0.05f)
+                if (Math.Abs(Camera2D.currentZoom - Camera2D.targetZoom) < 0.05f)
                 {
-                    Camera2D.currentZoom = 1;
+                    Camera2D.currentZoom = Camera2D.targetZoom;
                 }
             }
             Camera_SetView();
@@ -294,8 +294,8 @@ namespace BeautifulDemo
             {
                 Pm.physics.velY = Data.terminalVelocity;
             }
-            Pm.physics.projectedX = (float)(Pm.physics.currentX + Pm.physics.velX + Data.vertletMulti * Pm.physics.accX);
-            Pm.physics.projectedY = (float)(Pm.physics.currentY + Pm.physics.velY + Data.vertletMulti * Pm.physics.accY);
+            Pm.physics.projectedX = Pm.physics.currentX + Pm.physics.velX + Data.vertletMulti * Pm.physics.accX;
+            Pm.physics.projectedY = Pm.physics.currentY + Pm.physics.velY + Data.vertletMulti * Pm.physics.accY;
             if (Pm.physics.projectedY > 2048)
             {
                 Pm.physics.projectedY = 2048;
@@ -725,11 +725,11 @@ namespace BeautifulDemo
             PM.rec.Y = (int)PM.physics.currentY - 1;
 
             Data.SB.Draw(Data.lineTexture, PM.rec, PM.texRec, PM.color, 0, PM.texOrigin, SpriteEffects.None, Data.Layer_Cloth);
-    }
+        }
         public static void Draw(Line Line)
         {
             Data.SB.Draw(Data.lineTexture, Line.rec, Line.texRec, Line.P1.color, Line.angle, Line.texOrigin, SpriteEffects.None, Data.Layer_Cloth);
-    }
+        }
 
 
         private static float Y_Axis_Collision_ObjPos;

@@ -506,7 +506,7 @@ namespace BeautifulDemo
                 if (Obj.pointMassReference != null)
                 {
                     Obj.physics.projectedX = Obj.pointMassReference.physics.projectedX;
-                    Obj.physics.projectedY = (float)Math.Ceiling((double)(Obj.pointMassReference.physics.projectedY + 8f));
+                    Obj.physics.projectedY = (float)Math.Ceiling(Obj.pointMassReference.physics.projectedY + 8f);
                     Obj.physics.currentX = Obj.physics.projectedX;
                     Obj.physics.currentY = Obj.physics.projectedY;
                     Obj.physics.lastX = Obj.physics.projectedX;
@@ -522,7 +522,7 @@ namespace BeautifulDemo
                 if (Obj.pointMassReference != null)
                 {
                     Obj.physics.projectedX = Obj.pointMassReference.physics.projectedX;
-                    Obj.physics.projectedY = (float)Math.Ceiling((double)(Obj.pointMassReference.physics.projectedY + 8f));
+                    Obj.physics.projectedY = (float)Math.Ceiling(Obj.pointMassReference.physics.projectedY + 8f);
                     Obj.physics.currentX = Obj.physics.projectedX;
                     Obj.physics.currentY = Obj.physics.projectedY;
                     Obj.physics.lastX = Obj.physics.projectedX;

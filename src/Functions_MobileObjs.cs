@@ -369,7 +369,7 @@ namespace BeautifulDemo
                 {
                     if (stationaryObj_Hit.ID == ObjID.Object_AutomatedDoor)
                     {
-                        if ((int)stationaryObj_Hit.anim.index == 3)
+                        if (stationaryObj_Hit.anim.index == 3)
                         {
                             Kill_Soldier_NPC(MobileObj, Direction.None);
                         }
@@ -393,7 +393,7 @@ namespace BeautifulDemo
                 {
                     if (stationaryObj_Hit.ID == ObjID.Object_AutomatedDoor)
                     {
-                        if ((int)stationaryObj_Hit.anim.index == 3)
+                        if (stationaryObj_Hit.anim.index == 3)
                         {
                             Kill_Scientist_NPC(MobileObj, Direction.None);
                         }

@@ -364,23 +364,23 @@ namespace BeautifulDemo
         {
             if (Dir == Direction.Right)
             {
-                for (int i = 0; i < 20; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, ((float)Rand.Next(10, 20)) * 0.1f, ((float)Rand.Next(-8, 9)) * 0.1f); }
-                for (int i = 0; i < 30; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, ((float)Rand.Next(10, 70)) * 0.1f, ((float)Rand.Next(-3, 4)) * 0.1f); }
+                for (int i = 0; i < 20; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, Rand.Next(10, 20) * 0.1f, Rand.Next(-8, 9) * 0.1f); }
+                for (int i = 0; i < 30; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, Rand.Next(10, 70) * 0.1f, Rand.Next(-3, 4) * 0.1f); }
             }
             else if (Dir == Direction.Left)
             {
-                for (int i = 0; i < 20; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, ((float)Rand.Next(-20, -10)) * 0.1f, ((float)Rand.Next(-8, 9)) * 0.1f); }
-                for (int i = 0; i < 30; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, ((float)Rand.Next(-70, -10)) * 0.1f, ((float)Rand.Next(-3, 4)) * 0.1f); }
+                for (int i = 0; i < 20; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, Rand.Next(-20, -10) * 0.1f, Rand.Next(-8, 9) * 0.1f); }
+                for (int i = 0; i < 30; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, Rand.Next(-70, -10) * 0.1f, Rand.Next(-3, 4) * 0.1f); }
             }
             else if (Dir == Direction.Up)
             {
-                for (int i = 0; i < 20; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, ((float)Rand.Next(-9, 10)) * 0.1f, ((float)Rand.Next(-20, -10)) * 0.1f); }
-                for (int i = 0; i < 30; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, ((float)Rand.Next(-3, 4)) * 0.1f, ((float)Rand.Next(-70, -10)) * 0.1f); }
+                for (int i = 0; i < 20; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, Rand.Next(-9, 10) * 0.1f, Rand.Next(-20, -10) * 0.1f); }
+                for (int i = 0; i < 30; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, Rand.Next(-3, 4) * 0.1f, Rand.Next(-70, -10) * 0.1f); }
             }
             else if (Dir == Direction.Down)
             {
-                for (int i = 0; i < 20; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, ((float)Rand.Next(-9, 10)) * 0.1f, ((float)Rand.Next(10, 20)) * 0.1f); }
-                for (int i = 0; i < 30; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, ((float)Rand.Next(-3, 4)) * 0.1f, ((float)Rand.Next(10, 70)) * 0.1f); }
+                for (int i = 0; i < 20; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, Rand.Next(-9, 10) * 0.1f, Rand.Next(10, 20) * 0.1f); }
+                for (int i = 0; i < 30; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, Rand.Next(-3, 4) * 0.1f, Rand.Next(10, 70) * 0.1f); }
             }
         }
         #endregion

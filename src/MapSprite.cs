@@ -62,8 +62,8 @@ namespace BeautifulDemo
             scale = 1.0f;
             rotation = Rotation.None;
 
-            radius = (float)Functions.Rand.Next(10, 150);
-            angle = (float)Functions.Rand.Next(0, 360);
+            radius = Functions.Rand.Next(10, 150);
+            angle = Functions.Rand.Next(0, 360);
             heightOffGround = 0;
         }
 

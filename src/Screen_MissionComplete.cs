@@ -552,8 +552,8 @@ namespace BeautifulDemo
             else
             {
                 Functions.Spawn_Particle(portrait.X + 24, portrait.Y + 8, ParticleID.Dot_WhiteSparkle, 100,
-                    (float)(Functions.Rand.Next(-3, 4 + 3) * 0.4f),
-                    (float)(Functions.Rand.Next(-3, 3 + 1) * 0.1f));
+                    Functions.Rand.Next(-3, 4 + 3) * 0.4f,
+                    Functions.Rand.Next(-3, 3 + 1) * 0.1f);
             }
             
             

@@ -19,7 +19,7 @@ namespace BeautifulDemo
         int numBuildingsBkg = 700;
         List<MapSprite> buildingsBkg;
 
-        int numGroundDecor = (int)4 * 3 * 16;
+        int numGroundDecor = 4 * 3 * 16;
         int numClouds = 4 * 16;
 
         List<MapLocation> locations;
