@@ -1,18 +1,9 @@
-//***************************************************************************
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-//***************************************************************************
-// We can use this to draw 3D stuff, very easily
-using BasicEffect = Microsoft.Xna.Framework.Graphics.BasicEffect;
-//***************************************************************************
-// This alias lets us use the XNA 'Color' struct instead of its
-// WinForms namesake.
-using Color = Microsoft.Xna.Framework.Color;
-//***************************************************************************
 namespace BeautifulDemo
 {
     public static partial class Functions
@@ -52,7 +43,7 @@ namespace BeautifulDemo
 
                 Spawn_Particle(Pool.Boss.sprite.X + Rand.Next(-40, 40), Pool.Boss.sprite.Y + Rand.Next(-12, 20), ParticleID.Fire, 100);
 
-                /// Frames
+                // Frames
                 Pool.Boss.anim.Frames = AnimationFrames.Enemy_Hovertank_Hit;
 
                 if (Pool.Boss.DeathCounter < 255)
@@ -129,7 +120,7 @@ namespace BeautifulDemo
                     // Flight
                     Pool.Boss.physics.accY -= Data.gravity * 1.0f;
 
-                    /// Frames
+                    // Frames
                     if (Pool.Hero.physics.currentX > (Pool.Boss.physics.currentX - 40) & Pool.Hero.physics.currentX < (Pool.Boss.physics.currentX + 40))
                     {
                         Pool.Boss.anim.Frames = AnimationFrames.Enemy_Hovertank_Forward_Hit;
@@ -250,7 +241,7 @@ namespace BeautifulDemo
                 Pool.Boss.levelObjects[1].sprite.Y = Pool.Boss.sprite.Y + 11;
                 Pool.Boss.levelObjects[2].sprite.flipHorizontally = false;
                 Pool.Boss.levelObjects[2].ID = ObjID.Laser_Blaster_Left;
-                Pool.Boss.levelObjects[2].sprite.X = Pool.Boss.sprite.X - 32; ;
+                Pool.Boss.levelObjects[2].sprite.X = Pool.Boss.sprite.X - 32;
                 Pool.Boss.levelObjects[2].sprite.Y = Pool.Boss.sprite.Y + 24;
             }
             else
@@ -265,7 +256,7 @@ namespace BeautifulDemo
                 Pool.Boss.levelObjects[1].sprite.Y = Pool.Boss.sprite.Y + 11;
                 Pool.Boss.levelObjects[2].sprite.flipHorizontally = true;
                 Pool.Boss.levelObjects[2].ID = ObjID.Laser_Blaster_Right;
-                Pool.Boss.levelObjects[2].sprite.X = Pool.Boss.sprite.X + 24; ;
+                Pool.Boss.levelObjects[2].sprite.X = Pool.Boss.sprite.X + 24;
                 Pool.Boss.levelObjects[2].sprite.Y = Pool.Boss.sprite.Y + 24;
             }
 

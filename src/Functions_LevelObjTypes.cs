@@ -8,8 +8,7 @@ using Microsoft.Xna.Framework.Media;
 namespace BeautifulDemo
 {
     /// <summary>
-    /// This class handles basic methods involved in level creation; these functions are ordered top to bottom in the
-    /// order they appear in on Data.LoadLevelAssets.
+    /// Level object types: LevelObj_SetType gives a level object the sprite, hitbox, animation and physics of its ID.
     /// </summary>
     public static partial class Functions
     {

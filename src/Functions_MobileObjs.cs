@@ -11,7 +11,7 @@ namespace BeautifulDemo
     public static partial class Functions
     {
         /// <summary>
-        /// Spawns a new LevelObject_Mobile object.
+        /// Spawns a mobile LevelObject.
         /// </summary>
         public static void Spawn_LevelObj_Mobile(float X, float Y, ObjID ID)
         {

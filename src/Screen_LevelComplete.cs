@@ -218,14 +218,14 @@ namespace BeautifulDemo
                 sprite_rightBottom.alpha = sprite_top.alpha;
             }
 
-            float Td = 58;
-            if (sprite_top.Y < Td)
+            float topTargetY = 58;
+            if (sprite_top.Y < topTargetY)
             {
-                sprite_top.Y += (float)Math.Ceiling(Td - sprite_top.Y) * 0.1f;
+                sprite_top.Y += (float)Math.Ceiling(topTargetY - sprite_top.Y) * 0.1f;
             }
             else
             {
-                sprite_top.Y = Td;
+                sprite_top.Y = topTargetY;
             }
 
             float bottomLeftTargetX = 80;
