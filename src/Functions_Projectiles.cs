@@ -9,7 +9,6 @@ namespace BeautifulDemo
 {
     public static partial class Functions
     {
-        #region public static void Update_Projectile(Projectile ThePro) { ... }
         public static void Update_Projectile(Projectile ThePro)
         {
             if (ThePro.ID == ProjectileID.Laser_Hero) { if (ThePro.direction == Direction.Left) { ThePro.sprite.X -= 8; } else if (ThePro.direction == Direction.Right) { ThePro.sprite.X += 8; } else if (ThePro.direction == Direction.Down) { ThePro.sprite.Y += 8; } else if (ThePro.direction == Direction.Up) { ThePro.sprite.Y -= 8; } }
@@ -257,15 +256,13 @@ namespace BeautifulDemo
             }
 
             if (ThePro.sprite.Y < 0) { projectileHit = true; }
-            if (ThePro.sprite.Y > 1024) { projectileHit = true; }
+            if (ThePro.sprite.Y > Data.levelHeight) { projectileHit = true; }
             if (ThePro.sprite.X > 512) { projectileHit = true; }
             if (ThePro.sprite.X < 0) { projectileHit = true; }
 
             if (projectileHit) { ThePro.active = false; }
         }
-        #endregion
 
-        #region public static void Spawn_Projectile(float X, float Y, ProjectileID ID, Direction direction) { ... }
         public static void Spawn_Projectile(float X, float Y, ProjectileID ID, Direction direction)
         {
             for (int i = 0; i < Pool.ProjectilesCount; i++)
@@ -299,9 +296,7 @@ namespace BeautifulDemo
                 }
             }
         }
-        #endregion
 
-        #region public static void SetType_Projectile(Projectile ThePro, ProjectileID ID, Direction direction) { ... }
         public static void SetType_Projectile(Projectile ThePro, ProjectileID ID, Direction direction)
         {
             if ((direction == Direction.DownLeft) || (direction == Direction.UpLeft)) { direction = Direction.Left; }
@@ -357,9 +352,7 @@ namespace BeautifulDemo
 
             ThePro.sprite.currentFrame = ThePro.anim.Frames[0];
         }
-        #endregion
 
-        #region public static void Decorate_LaserSpawn(float X, float Y, Direction Dir) { ... }
         public static void Decorate_LaserSpawn(float X, float Y, Direction Dir)
         {
             if (Dir == Direction.Right)
@@ -383,7 +376,6 @@ namespace BeautifulDemo
                 for (int i = 0; i < 30; i++) { Spawn_Particle(X, Y, ParticleID.Dot_WhiteSparkle, 100, Rand.Next(-3, 4) * 0.1f, Rand.Next(10, 70) * 0.1f); }
             }
         }
-        #endregion
 
         public static void Boss_Reset()
         {

@@ -341,9 +341,9 @@ namespace BeautifulDemo
                     // Make changes to the object depending on its type
                     Functions.LevelObj_Stationary_Update(Pool.Objects_Stationary[g]);
 
-                    if (Pool.Objects_Stationary[g].physics.currentY > 1024f)
+                    if (Pool.Objects_Stationary[g].physics.currentY > Data.levelHeight)
                     {
-                        Pool.Objects_Stationary[g].physics.currentY = 1024f;
+                        Pool.Objects_Stationary[g].physics.currentY = Data.levelHeight;
                     }
                     else if (Pool.Objects_Stationary[g].physics.currentY < 0)
                     {
@@ -404,7 +404,7 @@ namespace BeautifulDemo
                         Functions.Align(Pool.Objects_Mobile[g].sprite, Pool.Objects_Mobile[g].hitbox, Pool.Objects_Mobile[g].physics);
                     }
                     // Remove past 'water'
-                    if (Pool.Objects_Mobile[g].physics.currentY > 1024f)
+                    if (Pool.Objects_Mobile[g].physics.currentY > Data.levelHeight)
                     {
                         Pool.Objects_Mobile[g].active = false;
                     }
