@@ -32,11 +32,11 @@ namespace BeautifulDemo
         AbuttonAnimated aButton = new AbuttonAnimated();
 
         //DIALOG BOX
-        Rectangle dialogBox_topLine = new Rectangle(0, yPos, 320, 1);
-        Rectangle dialogBox_topLine_shadow = new Rectangle(0, yPos + 1, 320, 1);
-        Rectangle dialogBox_centerRec = new Rectangle(0, yPos + 2, 320, 41);
-        Rectangle dialogBox_bottomLine_shadow = new Rectangle(0, yPos + 43, 320, 1);
-        Rectangle dialogBox_bottomLine = new Rectangle(0, yPos + 44, 320, 1);
+        Rectangle dialogBox_topLine = new Rectangle(0, yPos, Data.GameWidth, 1);
+        Rectangle dialogBox_topLine_shadow = new Rectangle(0, yPos + 1, Data.GameWidth, 1);
+        Rectangle dialogBox_centerRec = new Rectangle(0, yPos + 2, Data.GameWidth, 41);
+        Rectangle dialogBox_bottomLine_shadow = new Rectangle(0, yPos + 43, Data.GameWidth, 1);
+        Rectangle dialogBox_bottomLine = new Rectangle(0, yPos + 44, Data.GameWidth, 1);
 
         //Android's dialog look
         Color dialogBox_line_color_android = Data.color_Abutton_Pink;

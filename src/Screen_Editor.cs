@@ -54,7 +54,7 @@ namespace BeautifulDemo
             debug2.menuRec.size.Y = 46;
 
             editingTxt = new ComponentText("init", new Vector2(5, 0), Data.color_hero_android);
-            helpWindow = new AUI_Window(0, 132, 320, 48);
+            helpWindow = new AUI_Window(0, 132, Data.GameWidth, 48);
             helpWindow.rec_bkg.speedOpen = 30;
             helpWindow.rec_bkg.speedClosed = 30;
             helpWindow.rec_fore.speedOpen = 30;
@@ -74,7 +74,7 @@ namespace BeautifulDemo
             base.Open();
 
             aui_color = Data.color_hero_android;
-            Color overColor = new Color(255, 255, 255, 255);
+            Color overColor = Color.White;
 
             aui_instances = new List<AUI_Base>();
             radial_TopLeft_Playtest = new AUI_Button(64, 58, btnWidth, "playtest");

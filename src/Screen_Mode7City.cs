@@ -48,7 +48,7 @@ namespace BeautifulDemo
 
         Vector2 center = new Vector2(Data.GameWidth / 2, Data.GameHeight / 2);
         float cameraYpos = Data.GameHeight / 2;
-        Color bkgColor = new Color(0, 0, 0, 255);
+        Color bkgColor = Color.Black;
 
         ComponentSprite ground;
 
