@@ -262,17 +262,17 @@ namespace BeautifulDemo
             npc_GGDan.physics.currentY = 8 + 122;
             selectionObjs.Add(npc_GGDan);
 
-            LevelObject npc_gg = new LevelObject();
-            Functions.LevelObj_SetType(npc_gg, ObjID.NPC_FacingForward);
-            npc_gg.physics.currentX = 8 + 208;
-            npc_gg.physics.currentY = 8 + 122;
-            selectionObjs.Add(npc_gg);
+            LevelObject npc_facingForward = new LevelObject();
+            Functions.LevelObj_SetType(npc_facingForward, ObjID.NPC_FacingForward);
+            npc_facingForward.physics.currentX = 8 + 208;
+            npc_facingForward.physics.currentY = 8 + 122;
+            selectionObjs.Add(npc_facingForward);
 
-            LevelObject npc_ss = new LevelObject();
-            Functions.LevelObj_SetType(npc_ss, ObjID.NPC_FacingAway);
-            npc_ss.physics.currentX = 8 + 224;
-            npc_ss.physics.currentY = 8 + 122;
-            selectionObjs.Add(npc_ss);
+            LevelObject npc_facingAway = new LevelObject();
+            Functions.LevelObj_SetType(npc_facingAway, ObjID.NPC_FacingAway);
+            npc_facingAway.physics.currentX = 8 + 224;
+            npc_facingAway.physics.currentY = 8 + 122;
+            selectionObjs.Add(npc_facingAway);
 
             LevelObject npc_asiaCook = new LevelObject();
             Functions.LevelObj_SetType(npc_asiaCook, ObjID.NPC_AsianCook);
