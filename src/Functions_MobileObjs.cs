@@ -193,7 +193,7 @@ namespace BeautifulDemo
             //Check Mobile_Obj
             //////////////////
 
-            //Checks Gameobject and Mobilobject collision
+            //Checks collisions with the other mobile objects
             for (c = 0; c < Pool.Objects_MobileCount; c++)
             {
                 if (Pool.Objects_Mobile[c].active && Pool.Objects_Mobile[c] != MobileObj && Pool.Objects_Mobile[c].hitbox.active)

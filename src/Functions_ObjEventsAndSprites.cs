@@ -335,7 +335,7 @@ namespace BeautifulDemo
                     LevelSpriteObj_SetType(Pool.SpriteObjs[i], ID);
                     Pool.SpriteObjs[i].sprite.X = X;
                     Pool.SpriteObjs[i].sprite.Y = Y;
-                    // Sprite is aligned to hitbox only, as that hitbox also represents Cam2D BorderR and L (nocam-attacks)
+                    // Only the hitbox follows the sprite: the editor grabs and deletes level sprites by it
                     Align(Pool.SpriteObjs[i].sprite, Pool.SpriteObjs[i].hitbox);
                     return;
                 }
@@ -392,7 +392,7 @@ namespace BeautifulDemo
                         {
                             Pool.SpriteObjs[i].sprite.X = 0 - 192; // Reset off-screen so it scrolls back normally            
                         }
-                        // Sprite is aligned to hitbox only, as that hitbox also represents Cam2D BorderR and L (nocam-attacks)
+                        // Only the hitbox follows the sprite: the editor grabs and deletes level sprites by it
                         Align(Pool.SpriteObjs[i].sprite, Pool.SpriteObjs[i].hitbox);
                     }
                     else if (Pool.SpriteObjs[i].ID == SpriteID.Light_Color_1 || Pool.SpriteObjs[i].ID == SpriteID.Light_Color_2 || Pool.SpriteObjs[i].ID == SpriteID.Light_Color_3
