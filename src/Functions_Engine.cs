@@ -584,9 +584,7 @@ namespace BeautifulDemo
 
         public static Point Camera_Point;
 
-        /// <summary>
-        /// Math related code.
-        /// </summary>
+        // Math related code.
         private static int g;
         public static bool Contains(ComponentHitbox HB, float x, float y)
         {
@@ -617,9 +615,7 @@ namespace BeautifulDemo
                   PM.rec.Y < HB.Y + HB.Height &&
                   HB.Y < PM.rec.Y + PM.rec.Height;
         }
-        /// <summary>
-        /// Using Camera + Hitbox function - Pools check for collision
-        /// </summary>
+        // Using Camera + Hitbox function - Pools check for collision
         private static bool projectileHit;
         private static bool validHold;
         public static bool CheckObjCollision(float X, float Y)
@@ -637,9 +633,7 @@ namespace BeautifulDemo
             return false;
         }
 
-        /// <summary>
-        /// Draw Component
-        /// </summary>
+        // Draw Component
         private static bool shouldPunch;
         private static int PunchAnim;
         private static Direction cardinalInput;
