@@ -290,6 +290,10 @@ namespace BeautifulDemo
             {
                 Pm.physics.velX = Data.terminalVelocity;
             }
+            if (Pm.physics.velX < -Data.terminalVelocity)
+            {
+                Pm.physics.velX = -Data.terminalVelocity;
+            }
             if (Pm.physics.velY > Data.terminalVelocity)
             {
                 Pm.physics.velY = Data.terminalVelocity;

@@ -589,6 +589,7 @@ namespace BeautifulDemo
             Pool.Hero.physics.velX *= Data.friction;
             Pool.Hero.physics.velY *= Data.friction;
             if (Pool.Hero.physics.velX > Data.terminalVelocity) { Pool.Hero.physics.velX = Data.terminalVelocity; }
+            if (Pool.Hero.physics.velX < -Data.terminalVelocity) { Pool.Hero.physics.velX = -Data.terminalVelocity; }
             if (Pool.Hero.physics.velY > Data.terminalVelocity) { Pool.Hero.physics.velY = Data.terminalVelocity; }
             if (Math.Abs(Pool.Hero.physics.velX) < 0.09f) { Pool.Hero.physics.velX = 0f; }
             if (Math.Abs(Pool.Hero.physics.velY) < 0.09f) { Pool.Hero.physics.velY = 0f; }

@@ -549,7 +549,7 @@ namespace BeautifulDemo
 
 				Obj.anim.loops			= true;
 				Obj.anim.speed			= 7;
-				Obj.anim.index			= (byte)Functions.Rand.Next(0, Obj.anim.Frames.Count - 1);
+				Obj.anim.index			= (byte)Functions.Rand.Next(0, Obj.anim.Frames.Count);
 			}
 
 			else if (Obj.ID == ObjID.Object_Explosive_Big)
@@ -569,7 +569,7 @@ namespace BeautifulDemo
 
 				Obj.anim.loops			= true;
 				Obj.anim.speed			= 7;
-				Obj.anim.index			= (byte)Functions.Rand.Next(0, Obj.anim.Frames.Count - 1);
+				Obj.anim.index			= (byte)Functions.Rand.Next(0, Obj.anim.Frames.Count);
 			}
 
 

@@ -782,6 +782,7 @@ namespace BeautifulDemo
                         if (Pool.PointMassList[i][k].markedForDeletion)
                         {
                             Pool.PointMassList.RemoveAt(i); //delete that point from class Points
+                            DeleteCloth(); //then remove any other list holding a deleting point
 
                             return; //this terminates all iterations of this class function
                         }

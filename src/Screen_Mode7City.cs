@@ -405,7 +405,7 @@ namespace BeautifulDemo
                     newSprite.angle = 45 + 270 - 20;
                 }
 
-                if (i > 3 & i < 7)
+                if (i > 3 & i < 8)
                 {
                     newSprite.angle += Functions.Rand.Next(0, 11);
                     newSprite.radius += Functions.Rand.Next(-5, 6);

@@ -73,6 +73,21 @@ namespace BeautifulDemo.Tests
         }
 
         [Fact]
+        public void TheScrollWheelDeletesEveryCurtainUnderTheCursor()
+        {
+            OpenEditorOnLevel0();
+            PickFromRadial("edit cloth");
+            game.Frame(game.Mouse(160, 90));
+            int x = (int)Input.cursorPos_World.X, y = (int)Input.cursorPos_World.Y;
+            Functions.Spawn_Curtain(x - 3, y, 2, 1, false, true);
+            Functions.Spawn_Curtain(x + 1, y, 2, 1, false, true);
+            var curtains = Pool.PointMassList.Skip(Pool.PointMassList.Count - 2).ToList();
+            game.Frame(game.Mouse(160, 90, wheel: 120));
+            Assert.DoesNotContain(curtains[0], Pool.PointMassList);
+            Assert.DoesNotContain(curtains[1], Pool.PointMassList);
+        }
+
+        [Fact]
         public void LeftShiftOpensTheObjectSelectionAndReleasingItClosesIt()
         {
             OpenEditorOnLevel0();

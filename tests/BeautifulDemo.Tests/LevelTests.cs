@@ -56,6 +56,34 @@ namespace BeautifulDemo.Tests
         }
 
         [Fact]
+        public void SpeedToTheLeftIsCappedAsToTheRight()
+        {
+            OpenLevel0();
+            float x = Pool.Hero.physics.currentX;
+            Pool.Hero.physics.lastX = x + 20;   // thrown hard to the left
+            Functions.Hero_ApplyPhysics();
+            Assert.True(Pool.Hero.physics.projectedX >= x - Data.terminalVelocity, "moved " + (x - Pool.Hero.physics.projectedX));
+
+            PointMass pm = new PointMass(100, 100, 0, 1, 1);
+            pm.physics.lastX = 120;
+            Functions.Cloth_Physics(pm);
+            Assert.True(pm.physics.projectedX >= 100 - Data.terminalVelocity, "moved " + (100 - pm.physics.projectedX));
+        }
+
+        [Fact]
+        public void AnExplosiveMayStartOnTheLastFrameOfItsAnimation()
+        {
+            LevelObject obj = new LevelObject();
+            bool lastFrame = false;
+            for (int i = 0; i < 200 && !lastFrame; i++)
+            {
+                Functions.LevelObj_SetType(obj, ObjID.Object_Explosive_Sm);
+                lastFrame = obj.anim.index == obj.anim.Frames.Count - 1;
+            }
+            Assert.True(lastFrame);
+        }
+
+        [Fact]
         public void AnEnemyLaserLowersHpAndFlashesHitEffectOverTheRunningLevel()
         {
             OpenLevel0();
